@@ -1,0 +1,10 @@
+namespace GoogleMobileAds.Api
+{
+ /// <summary>
+ /// Unknown is 0, the default when no gender is set.
+ /// </summary>
+ public enum Gender
+ {
+  Unknown,Male,Female
+ }
+}
