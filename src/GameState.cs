@@ -1,11 +1,5 @@
 using UnityEngine;
 
-#region
-
-using SelriRex.Elements;
-
-#endregion
-
 /// <summary>
 /// Static store of player progress, persisted through PlayerPrefs as strings passed through
 /// Helper.TransformTo and read back through Helper.TransformFrom. A missing key loads its default,
@@ -308,11 +302,11 @@ public static class GameState
 	public static long totalScore;
 
 	/// <summary>
-	/// Session mode shows the current score, and any other mode shows the lifetime total.
+	/// Current mode shows the current score, and any other mode shows the lifetime total.
 	/// </summary>
 	public static string GetDisplayScore()
 	{
-		if (scoreMode == ScoreMode.Session)
+		if (scoreMode == ScoreMode.Current)
 		{
 			return currentScore.ToString();
 		}

@@ -58,6 +58,7 @@ public class UnityAdController : AdController {
         if (Advertisement.IsReady(zone))
         {
             Advertisement.Show(zone, options);
+            StartCoroutine(WaitForAd());
         }
         else
         {
