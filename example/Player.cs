@@ -131,7 +131,8 @@ public static class Player
 
 		if (button || image)
 		{
-			return label != string.Empty ? label : image && image.sprite ? "<" + image.sprite.name + ">" : null;
+			var angle = go.transform.eulerAngles.z;
+			return label != string.Empty ? label : image && image.sprite ? "<" + image.sprite.name + ">" + (angle != 0f ? " turned " + angle.ToString("0") + "°" : string.Empty) : null;
 		}
 
 		var text = go.GetComponent<Text>();

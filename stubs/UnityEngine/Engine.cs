@@ -243,7 +243,7 @@ namespace UnityEngine
 				for (var type = pair.Key.GetType(); type != typeof(Component); type = type.BaseType)
 				{
 					foreach (var field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
-						.Where(f => !f.IsNotSerialized && !typeof(Delegate).IsAssignableFrom(f.FieldType)))
+						.Where(f => !f.IsDefined(typeof(NonSerializedAttribute), false) && !typeof(Delegate).IsAssignableFrom(f.FieldType)))
 					{
 						field.SetValue(pair.Value, Remap(field.GetValue(pair.Key), map));
 					}
