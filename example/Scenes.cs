@@ -145,6 +145,8 @@ public static class Scenes
 		audio.offButton = Tap(audio.gameObject, "Unmute", "Unmute", () => audio.Toggle(true));
 		var share = Add<ShareConnector>(root, "Social");
 		share.url = "https://selrirex.example/like";
+		share.subject = "Visual Words";
+		share.text = "I'm on level {0} of Visual Words. Can you guess the words?";
 		Tap(share.gameObject, "Share", "Share", share.ShareTask);
 		Tap(share.gameObject, "Like", "Like", share.LikeTask);
 		var rate = Add<RateHandler>(root, "RateHandler");

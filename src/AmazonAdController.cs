@@ -89,8 +89,7 @@ public class AmazonAdController : AdController {
     {
         adName = "Amazon";
         amazonAds = AmazonMobileAdsImpl.Instance;
-        // Only the Android key is applied here, whatever the platform.
-        string val = androidAppKey;
+        string val = Application.platform == RuntimePlatform.IPhonePlayer ? iOSAppKey : androidAppKey;
         ApplicationKey appKey = new ApplicationKey
         {
             StringValue = val

@@ -3,8 +3,8 @@ using System;
 using GoogleMobileAds.Api;
 
 /// <summary>
-/// Google Mobile Ads backend. The enable flags gate every load, show and hide, and only the Android
-/// unit ids are used.
+/// Google Mobile Ads backend. The enable flags gate every load, show and hide, and the unit ids are
+/// the iOS ones on iOS and the Android ones elsewhere.
 /// </summary>
 public class GoogleAdController : AdController {
 
@@ -23,8 +23,8 @@ public class GoogleAdController : AdController {
 
     protected override void DoInit()
     {
-        interstitialUnitId = androidInterstitialId;
-        bannerUnitId = androidBannerId;
+        interstitialUnitId = Application.platform == RuntimePlatform.IPhonePlayer ? iOSInterstitialId : androidInterstitialId;
+        bannerUnitId = Application.platform == RuntimePlatform.IPhonePlayer ? iOSBannerId : androidBannerId;
         adName = "Google";
     }
 
@@ -65,10 +65,11 @@ public class GoogleAdController : AdController {
 
     protected override void DoHideBanner()
     {
-        // Hide leaves the BannerView in place. The next DoShowBanner creates a new one.
+        // Destroy releases the BannerView. The next DoShowBanner creates a new one.
         if (enableBanner && banner != null)
         {
-            banner.Hide();
+            banner.Destroy();
+            banner = null;
         }
     }
 

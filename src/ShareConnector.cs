@@ -4,8 +4,8 @@ using System.Collections;
 public class ShareConnector : MonoBehaviour
 {
 	public string url;
-	private string subject = string.Empty;
-	private string text = string.Empty;
+	public string subject = string.Empty;
+	public string text = string.Empty;
 	private bool isProcessing = false;
 
 	/// <summary>

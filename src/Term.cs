@@ -35,7 +35,7 @@ public class Term {
   private char[][] GetCharMap() {
     // Splits on a literal backslash-n as well as real line breaks; "HOT\\nDOG" gives rows "HOT"
     // and "DOG".
-    string [] lines = value.Split(new string[] {"\\n", "\r", "\n"}, StringSplitOptions.None);
+    string [] lines = value.Split(new string[] {"\\n", "\r\n", "\r", "\n"}, StringSplitOptions.None);
     char [][] map = new char[lines.Length][];
     for (int i = 0; i < lines.Length; i++) {
       map[i] = lines[i].ToCharArray();

@@ -27,9 +27,9 @@ public class AdTests : GameTest
 	}
 
 	[Theory]
-	[InlineData(false, "Google")]
-	[InlineData(true, "Amazon")]
-	public void TheBannerFallsToTheNextNetworkShowsOnceAndHidesOnLeaving(bool googleFails, string network)
+	[InlineData(false, "Google", "destroyed")]
+	[InlineData(true, "Amazon", "hidden")]
+	public void TheBannerFallsToTheNextNetworkShowsOnceAndHidesOnLeaving(bool googleFails, string network, string left)
 	{
 		AdRequest.noFill = googleFails;
 		Dashboard();
@@ -37,7 +37,7 @@ public class AdTests : GameTest
 		Assert.Contains("[Ad] " + network + " banner shown", output.ToString());
 
 		Tap("Back");
-		Assert.Contains("[Ad] " + network + " banner hidden", output.ToString());
+		Assert.Contains("[Ad] " + network + " banner " + left, output.ToString());
 	}
 
 	[Fact]

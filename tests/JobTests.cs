@@ -310,7 +310,7 @@ public class JobTests : GameTest
 		Tap("Help");
 		Tap("Support");
 
-		Assert.Contains("Start activity: android.content.Intent setAction(android.content.Intent.ACTION_SEND)", output.ToString());
+		Assert.Contains("Start activity: android.content.Intent setAction(android.content.Intent.ACTION_SEND) putExtra(android.content.Intent.EXTRA_TEXT, I'm on level 1 of Visual Words. Can you guess the words?) putExtra(android.content.Intent.EXTRA_SUBJECT, Visual Words)", output.ToString());
 		Assert.Contains("Open URL: https://selrirex.example/like", output.ToString());
 		Assert.Contains("Open URL: mailto:support@selrirex.example", output.ToString());
 	}

@@ -118,9 +118,9 @@ namespace GoogleMobileAds.Api
 			Console.WriteLine("[Ad] Google banner shown");
 		}
 
-		public void Hide()
+		public void Destroy()
 		{
-			Console.WriteLine("[Ad] Google banner hidden");
+			Console.WriteLine("[Ad] Google banner destroyed");
 		}
 	}
 }

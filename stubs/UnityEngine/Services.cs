@@ -96,7 +96,7 @@ namespace UnityEngine
 
 	public enum RuntimePlatform
 	{
-		LinuxPlayer
+		LinuxPlayer, IPhonePlayer
 	}
 
 	public static class Application
