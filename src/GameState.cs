@@ -380,9 +380,7 @@ public static class GameState
 	/// </summary>
 	public static void IncrementMultiplierProgress()
 	{
-		var points = multiplierLevel;
-
-		multiplierProgress += points;
+		multiplierProgress += multiplierLevel;
 
 		if (multiplierProgress >= multiplierMax)
 		{
@@ -623,8 +621,7 @@ public static class GameState
 		}
 
 		var value = Helper.TransformFrom(PlayerPrefs.GetString(RATE_COMPLETE_SETTING, string.Empty));
-		var canShow = string.IsNullOrEmpty(value) ? true : int.Parse(value) != 255;
-		return canShow;
+		return string.IsNullOrEmpty(value) ? true : int.Parse(value) != 255;
 	}
 
 	/// <summary>

@@ -28,7 +28,7 @@ public class HouseAdController : AdController
 
         // Requires a non-empty interstitials array and a Canvas in the scene. The prefab is
         // parented to the first Canvas found, keeping its local layout.
-        GameObject house = (GameObject)Object.Instantiate(interstitials[currentInterstitial]);
+        GameObject house = Object.Instantiate(interstitials[currentInterstitial]);
         Canvas canvas = Object.FindObjectOfType<Canvas>();
         house.transform.SetParent(canvas.transform, false);
 

@@ -56,8 +56,7 @@ public class KeyController : MonoBehaviour
 	public void Click()
 	{
 		// The event goes up the parent chain so the keypad receives it.
-		var go = this;
-		ExecuteEvents.ExecuteHierarchy<IKeypadClickHandler>(gameObject, null, (h, e) => h.OnKeypadClick(go));
+		ExecuteEvents.ExecuteHierarchy<IKeypadClickHandler>(gameObject, null, (h, e) => h.OnKeypadClick(this));
 
 		// Automatically hide the key so it can't be reused.
 		ChangeMode(KeyMode.Hidden);
