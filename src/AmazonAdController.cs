@@ -25,7 +25,7 @@ public class AmazonAdController : AdController {
 
     public string androidAppKey;
     public string iOSAppKey;
-    public AmazonAdController.AdPosition bannerPosition = AmazonAdController.AdPosition.TOP_CENTER;
+    public AdPosition bannerPosition = AdPosition.TOP_CENTER;
 
     private IAmazonMobileAds amazonAds;
 
@@ -89,10 +89,9 @@ public class AmazonAdController : AdController {
     {
         adName = "Amazon";
         amazonAds = AmazonMobileAdsImpl.Instance;
-        string val = Application.platform == RuntimePlatform.IPhonePlayer ? iOSAppKey : androidAppKey;
         ApplicationKey appKey = new ApplicationKey
         {
-            StringValue = val
+            StringValue = Application.platform == RuntimePlatform.IPhonePlayer ? iOSAppKey : androidAppKey
         };
         amazonAds.SetApplicationKey(appKey);
         if (enableTesting) 
