@@ -61,13 +61,13 @@ public class KeypadController : MonoBehaviour, IKeypadClickHandler, ITermBinding
 				var u = units[i];
 				// For example, unit 13 gives row 13 / 8 = 1 and column 13 % 8 = 5.
 				var r = u / KEYPAD_COLS;
-				var c2 = u % KEYPAD_COLS;
+				var col = u % KEYPAD_COLS;
 
 				var go = Instantiate(keyPrefab);
 				var key = go.GetComponent<KeyController>();
 				key.ChangeMode(KeyMode.Enabled, value[c].ToString());
 
-				group[r][c2] = go;
+				group[r][col] = go;
 				units.RemoveAt(i);
 			}
 			else
@@ -88,13 +88,13 @@ public class KeypadController : MonoBehaviour, IKeypadClickHandler, ITermBinding
 				var i = UnityEngine.Random.Range(0, units.Count);
 				var u = units[i];
 				var r = u / KEYPAD_COLS;
-				var c2 = u % KEYPAD_COLS;
+				var col = u % KEYPAD_COLS;
 
 				var go = Instantiate(keyPrefab);
 				var key = go.GetComponent<KeyController>();
 				key.ChangeMode(KeyMode.Enabled, moreValue[c].ToString());
 
-				group[r][c2] = go;
+				group[r][col] = go;
 				units.RemoveAt(i);
 			}
 			else
